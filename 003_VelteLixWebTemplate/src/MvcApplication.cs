@@ -1,5 +1,6 @@
 namespace VelteLix.WebTemplate
 {
+    using System.Reflection;
     using System.Web.Mvc;
     using System.Web.Routing;
 
@@ -9,6 +10,12 @@ namespace VelteLix.WebTemplate
 
     public class MvcApplication : CorApplication
     {
+        public MvcApplication()
+        {
+            // Loads every NinjectModule in this assembly, such as NinjectConfig, once the kernel exists.
+            KernelCreated += (s, e) => e.Kernel.Load(new[] { Assembly.GetExecutingAssembly() });
+        }
+
         protected override void RegisterRoutes(RouteCollection routes)
         {
             // The base routes are registered first so that they win over the catch-all routes

@@ -1,5 +1,6 @@
 using System.Data.Entity;
 using VelteLix.DataSources;
+using Database = VelteLix.DataSources.Database;
 using VelteLix.GIS.Infrastructure;
 
 namespace VelteLix.WebFramework.Models

@@ -1,0 +1,1 @@
+<%@ Application Inherits="VelteLix.WebFramework.MvcApplication" Language="C#" %>

@@ -1,0 +1,1 @@
+<%@ Application Inherits="VelteLix.WebTemplate.MvcApplication" Language="C#" %>

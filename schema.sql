@@ -1,0 +1,8 @@
+CREATE TABLE IF NOT EXISTS SampleModels (
+    Id INTEGER PRIMARY KEY AUTOINCREMENT,
+    Title TEXT NOT NULL,
+    Description TEXT,
+    Type INTEGER NOT NULL,
+    TypeId INTEGER NOT NULL,
+    TypeDescription TEXT,
+    DateCreated DATETIME NOT NULL);
