@@ -9,23 +9,22 @@ namespace VelteLix.GIS.WebApi.ActionResults
     /// </summary>
     public class HttpStatusCodeMessageResult : ActionResult
     {
+        private readonly HttpStatusCode statusCode;
+        private readonly string message;
+
         public HttpStatusCodeMessageResult(HttpStatusCode statusCode, string message)
         {
-            StatusCode = statusCode;
-            Message = message;
+            this.statusCode = statusCode;
+            this.message = message;
         }
-
-        public HttpStatusCode StatusCode { get; private set; }
-
-        public string Message { get; private set; }
 
         public override void ExecuteResult(ControllerContext context)
         {
             var response = context.HttpContext.Response;
-            response.StatusCode = (int)StatusCode;
+            response.StatusCode = (int)statusCode;
             response.TrySkipIisCustomErrors = true;
             response.ContentType = "text/plain";
-            response.Write(Message);
+            response.Write(message);
         }
     }
 }
