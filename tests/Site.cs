@@ -78,6 +78,8 @@ namespace VelteLix.Tests
             return output;
         }
 
+        public string IdOf(string title) => Sql("SELECT Id FROM SampleModels WHERE Title = @title", title);
+
         public void Dispose() => process.Kill(true);
 
         private bool Answers()

@@ -44,7 +44,7 @@ namespace VelteLix.Tests
         {
             var title = Site.NewTitle();
             await site.Send(HttpMethod.Post, "/Home/Create", false, "Title=" + title, "Description=d", "Type=0", "DateCreated=2026-01-02");
-            var id = site.Sql("SELECT Id FROM SampleModels WHERE Title = @title", title);
+            var id = site.IdOf(title);
 
             var json = await Site.Json(await site.Send(HttpMethod.Delete, "/Home/Delete/" + id, false));
 

@@ -40,7 +40,7 @@ namespace VelteLix.Tests
             Assert.Equal(HttpStatusCode.BadRequest, invalid.StatusCode);
             Assert.Equal("The Description field is required.", await invalid.Content.ReadAsStringAsync());
             Assert.False(untokened.IsSuccessStatusCode);
-            Assert.Equal("", site.Sql("SELECT Id FROM SampleModels WHERE Title = @title", title));
+            Assert.Equal("", site.IdOf(title));
         }
 
         [Fact]
@@ -48,7 +48,7 @@ namespace VelteLix.Tests
         {
             var title = Site.NewTitle();
             await Create(title, "0");
-            var id = site.Sql("SELECT Id FROM SampleModels WHERE Title = @title", title);
+            var id = site.IdOf(title);
             var changed = Site.NewTitle();
 
             var saved = await Site.Json(await Edit("Id=" + id, "Title=" + changed));
@@ -69,7 +69,7 @@ namespace VelteLix.Tests
         {
             var title = Site.NewTitle();
             await Create(title, "0");
-            var id = site.Sql("SELECT Id FROM SampleModels WHERE Title = @title", title);
+            var id = site.IdOf(title);
 
             var json = await Site.Json(await site.Send(HttpMethod.Delete, "/home/delete/" + id, true));
 
