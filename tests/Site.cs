@@ -95,7 +95,7 @@ namespace VelteLix.Tests
         }
     }
 
-    public class WebFramework() : Site("001_VelteLixWebFramework");
+    public class WebFramework() : Site("VelteLix.WebFramework");
 
-    public class WebTemplate() : Site("003_VelteLixWebTemplate");
+    public class WebTemplate() : Site("VelteLix.WebTemplate");
 }
